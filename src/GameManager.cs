@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
     [SerializeField] private int ItemNumberToPass;
     private int _storyCounter = 0;
     /// <summary>
-    /// Static, so the paused state carries over when a scene is reloaded.
+    /// Static; Start clears it, so a reloaded scene does not begin paused.
     /// </summary>
     private static bool gamePaused = false;
 
@@ -35,6 +35,7 @@ public class GameManager : MonoBehaviour
     {
         player = FindObjectOfType<Player>();
         Cursor.lockState = CursorLockMode.Locked;
+        PauseMode(false);
         _enoughItemsText.text = "Pay " + ItemNumberToPass + " Items\nto Pass to \nthe Next Level";
         _notEnoughItemsText.text = "Not Enough Items\n You Need " + ItemNumberToPass + " Items\n to Pass the Level";
     }
