@@ -123,7 +123,14 @@ public static partial class Example
     {
         string level = player == null ? "" : " | player (" + player.transform.position.x + ", " + player.transform.position.y + ") | " + _items.text;
         string shows = string.Join(", ", ui.Where(shown => shown.activeInHierarchy).Select(Describe));
-        return "scene " + SceneManager.GetActiveScene().buildIndex + level + " | shows: " + shows + " | cursor " + Cursor.lockState + " | time scale " + Time.timeScale;
+        string status = "scene " + SceneManager.GetActiveScene().buildIndex + level + " | shows: " + shows + " | cursor " + Cursor.lockState + " | time scale " + Time.timeScale;
+        if (player == null)
+        {
+            return status;
+        }
+        Animator animator = player.GetComponent<Animator>();
+        return status + " | flipX " + player.GetComponent<SpriteRenderer>().flipX + ", Move " + animator.GetFloat("Move") + ", Jumping " + animator.GetBool("Jumping")
+            + ", Sniffing " + animator.GetBool("Sniffing") + ", velocity y " + player.GetComponent<Rigidbody2D>().velocity.y;
     }
 
     private static string Describe(GameObject shown)
