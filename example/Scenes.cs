@@ -56,8 +56,8 @@ public static partial class Example
         Sniffing<Sniffable>("Hidden Crate", 7, 0, 9, 0, false);
         Sniffing<SniffableY>("Hidden Ball", 11, 0, 13, 2, false);
         Sniffing<Unsniff>("Fake Wall", 15, 0, 17, 0, true);
-        Thing("Bone", 19, 1, 1, 1, true).AddComponent<Collectable>();
-        Thing("End Door", 24, 1, 1, 3, true).AddComponent<EndDoor>();
+        Thing("End Door", 21, 1, 1, 3, true).AddComponent<EndDoor>();
+        Thing("Bone", 25, 1, 1, 1, true).AddComponent<Collectable>();
         GameObject platform = Thing("Moving Platform", 32, 0, 4, 1, false);
         platform.layer = 8;
         Set(platform.AddComponent<MovingPlatform>(), "_checkPointsList", new List<Transform> { Point(32, 0), Point(36, 0) }, "_moveSpeed", 2.5f);

@@ -165,9 +165,9 @@ public class GameTests
     public void EndDoorOpensThePanelForTheItemsHeldAndNextLoadsTheCredits()
     {
         Run("play");
-        new GameObject("Stone").AddComponent<Collider2D>().transform.position = new Vector3(24, 1, 0);
+        new GameObject("Stone").AddComponent<Collider2D>().transform.position = new Vector3(21, 1, 0);
         Assert.DoesNotContain("End Level", Run("wait 1"));
-        Put(23, 1);
+        Put(20, 1);
         Assert.Contains("Not Enough Items \"Not Enough Items You Need 2 Items to Pass the Level\" | cursor None", Run("wait 1", "next"));
         Assert.DoesNotContain("End Level", Run("right 5"));
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
