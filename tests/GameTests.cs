@@ -42,8 +42,8 @@ public class GameTests
     {
         Run("play");
         Assert.Equal(1, Scene);
-        GameObject enough = Example.ui.Find(shown => shown.name == "Not Enough Items");
-        Assert.Equal("Not Enough Items\n You Need 2 Items\n to Pass the Level", enough.transform.GetComponentInChildren<UnityEngine.UI.Text>().text);
+        GameObject notEnough = Example.ui.Find(shown => shown.name == "Not Enough Items");
+        Assert.Equal("Not Enough Items\n You Need 2 Items\n to Pass the Level", notEnough.transform.GetComponentInChildren<UnityEngine.UI.Text>().text);
     }
 
     [Fact]
