@@ -179,7 +179,6 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public AudioClip clip;
-        public float volume = 1;
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -194,7 +193,6 @@ namespace UnityEngine
             oneShot.transform.position = position;
             AudioSource source = oneShot.AddComponent<AudioSource>();
             source.clip = clip;
-            source.volume = volume;
             source.Play();
         }
     }
