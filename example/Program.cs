@@ -2,7 +2,6 @@
 // each typed line into key presses, a held axis or a button click, runs the frames and prints one status line.
 using System.Collections.Generic;
 using System.Linq;
-using UnityEditor;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -17,13 +16,19 @@ public static partial class Example
     private static Text _items;
     private static bool _walking;
     private static float _clipTime;
+    public static bool quit;
+
+    static Example()
+    {
+        Application.quitting += () => quit = true;
+    }
 
     public static void Main()
     {
         Start();
         System.Console.WriteLine(Status());
         string line;
-        while (EditorApplication.isPlaying && (line = System.Console.ReadLine()) != null)
+        while (!quit && (line = System.Console.ReadLine()) != null)
         {
             Run(line);
         }
@@ -33,7 +38,7 @@ public static partial class Example
     {
         SceneManager.buildSettings.Clear();
         SceneManager.buildSettings.AddRange(new[] { Scene(MainMenu), Scene(Level), Scene(Credits) });
-        EditorApplication.isPlaying = true;
+        quit = false;
         Time.timeScale = 1;
         SceneManager.LoadScene(0);
     }

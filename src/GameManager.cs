@@ -219,6 +219,10 @@ public class GameManager : MonoBehaviour
 
     public void Quit()
     {
+#if UNITY_EDITOR
         UnityEditor.EditorApplication.isPlaying = false;
+#else
+        Application.Quit();
+#endif
     }
 }

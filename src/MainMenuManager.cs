@@ -19,6 +19,10 @@ public class MainMenuManager : MonoBehaviour
 
     public void Quit()
     {
+#if UNITY_EDITOR
         UnityEditor.EditorApplication.isPlaying = false;
+#else
+        Application.Quit();
+#endif
     }
 }

@@ -218,11 +218,3 @@ namespace UnityEngine.SceneManagement
         }
     }
 }
-
-namespace UnityEditor
-{
-    public static class EditorApplication
-    {
-        public static bool isPlaying = true;
-    }
-}

@@ -232,6 +232,16 @@ namespace UnityEngine
         Locked
     }
 
+    public static class Application
+    {
+        public static event Action quitting;
+
+        public static void Quit()
+        {
+            quitting?.Invoke();
+        }
+    }
+
     public static class Cursor
     {
         public static CursorLockMode lockState;

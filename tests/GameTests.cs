@@ -1,7 +1,6 @@
 // The jobs of the 14 scripts, run as typed lines through the example's scenes and the stand-in's frame.
 using System.IO;
 using System.Text.RegularExpressions;
-using UnityEditor;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -59,7 +58,10 @@ public class GameTests
     public void QuitStopsPlay()
     {
         Run("quit");
-        Assert.False(EditorApplication.isPlaying);
+        Assert.True(Example.quit);
+        Example.Start();
+        Run("credits", "esc", "quit");
+        Assert.True(Example.quit);
     }
 
     [Fact]
@@ -184,7 +186,7 @@ public class GameTests
         Assert.Equal(0, Count("Sound: (bark|howl|whine)"));
         Assert.Contains("player (2, 1) | Items: 0 | shows: Fake Wall, Gameplay UI, Walk Hint | cursor Locked | time scale 1", Run("resume", "right 4"));
         Run("esc", "quit");
-        Assert.False(EditorApplication.isPlaying);
+        Assert.True(Example.quit);
     }
 
     [Fact]
