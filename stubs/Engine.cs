@@ -55,8 +55,6 @@ namespace UnityEngine
             scene.Add(this);
         }
 
-        public bool activeSelf => _active;
-
         public bool activeInHierarchy => _active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => _active = value;

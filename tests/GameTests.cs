@@ -132,7 +132,7 @@ public class GameTests
         Assert.Equal(1, Count("Sound: (bark|howl|whine)"));
         Run("wait 99");
         Assert.Equal(2, Count("Sound: (bark|howl|whine)"));
-        Assert.True(Player.GetComponent<AudioSource>().isPlaying);
+        Assert.NotEqual(0, Count("Sound: idle"));
     }
 
     [Fact]
